@@ -109,6 +109,8 @@ namespace UnityEngine {
 			return null;
 		}
 
+		public T[] GetComponents<T> () where T : Component { return components.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray(); }
+
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
 		public bool CompareTag (string t) { return tag == t; }
 
