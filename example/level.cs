@@ -129,6 +129,7 @@ public class level {
 		destroyer.AddComponent<destroyerScript>();
 
 		GameObject trishul = box(new GameObject("trishul", true), 0.5f, 0.5f, true);
+		trishul.AddComponent<Rigidbody2D>().gravityScale = 0;
 		trishul.AddComponent<newTrishulScript>();
 		villianA = villian("villianA", 25, trishul);
 		villianB = villian("villianB", 60, shot("villianBullet", bulletScript.bulletType.villian));

@@ -63,7 +63,11 @@ namespace UnityEngine {
 			go.change(() => go.destroyed = true);
 			List<GameObject> all = new List<GameObject>();
 			go.subtree(all);
-			foreach (GameObject g in all) { g.destroyed = true; scene.Remove(g); }
+			foreach (GameObject g in all) {
+				g.destroyed = true;
+				foreach (Component c in g.components) c.destroyed = true;
+				scene.Remove(g);
+			}
 			if (go.transform.parent != null) go.transform.parent = null;
 		}
 

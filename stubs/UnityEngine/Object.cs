@@ -112,6 +112,7 @@ namespace UnityEngine {
 		public T[] GetComponents<T> () where T : Component { return components.FindAll(c => c is T).ConvertAll(c => (T)c).ToArray(); }
 
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
+		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public bool CompareTag (string t) { return tag == t; }
 
 		public static GameObject FindWithTag (string t) {
