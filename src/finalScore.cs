@@ -138,7 +138,7 @@ public class finalScore : MonoBehaviour {
 				{
 					// Objects tagged camera, music or loading are kept active so the music and
 					// loading screen survive the load.
-					if(!allObjects[i].CompareTag("MainCamera") && !allObjects[i].CompareTag("WelmevanPlayMusic") && !allObjects[i].CompareTag("loading"))
+					if(!allObjects[i].CompareTag("MainCamera") && !allObjects[i].CompareTag("NelsonPlayMusic") && !allObjects[i].CompareTag("loading"))
 						allObjects[i].SetActive(false);
 				}
 				LoadingScreen.show();
@@ -150,7 +150,7 @@ public class finalScore : MonoBehaviour {
 				GameObject[] allObjects = FindObjectsOfType<GameObject>();
 				for(int i = 0; i < allObjects.Length; i++)
 				{
-					if(!allObjects[i].CompareTag("MainCamera") && !allObjects[i].CompareTag("WelmevanPlayMusic") && !allObjects[i].CompareTag("loading"))
+					if(!allObjects[i].CompareTag("MainCamera") && !allObjects[i].CompareTag("NelsonPlayMusic") && !allObjects[i].CompareTag("loading"))
 						allObjects[i].SetActive(false);
 				}
 				LoadingScreen.newShow (Application.loadedLevel);
@@ -164,7 +164,7 @@ public class finalScore : MonoBehaviour {
 					GameObject[] allObjects = FindObjectsOfType<GameObject>();
 					for(int i = 0; i < allObjects.Length; i++)
 					{
-						if(!allObjects[i].CompareTag("MainCamera") && !allObjects[i].CompareTag("WelmevanPlayMusic") && !allObjects[i].CompareTag("loading"))
+						if(!allObjects[i].CompareTag("MainCamera") && !allObjects[i].CompareTag("NelsonPlayMusic") && !allObjects[i].CompareTag("loading"))
 							allObjects[i].SetActive(false);
 					}
 					LoadingScreen.newShow (Application.loadedLevel + 2);

@@ -744,6 +744,10 @@ public class gameManager : MonoBehaviour {
 		{
 		FlurryAnalytics.Instance().LogEvent("Level "+MyLevel+" Cleared");
 		}
+		if(Application.platform==RuntimePlatform.IPhonePlayer)
+		{
+			iosPart();
+		}
 		if(charC.Score==numberOfCoins)
 		{
 			FlurryAnalytics.Instance().LogEvent("All Coins Collected In "+MyLevel);
@@ -762,12 +766,12 @@ public class gameManager : MonoBehaviour {
 			PlayerPrefs.SetInt("level"+(Application.loadedLevel+2),1);
 				}
 		// A stored time of 1 or less counts as no record. Otherwise the value is overwritten only
-		// when the new time is larger.
+		// when the new time is smaller, so the best time is kept.
 		float localBestTime=PlayerPrefs.GetFloat("time"+Application.loadedLevel);
 		if(localBestTime<=1)
 		{
 			PlayerPrefs.SetFloat("time"+Application.loadedLevel,YoYoTime);
-		}else if(localBestTime<YoYoTime)
+		}else if(localBestTime>YoYoTime)
 		{
 			PlayerPrefs.SetFloat("time"+Application.loadedLevel,YoYoTime);
 		}

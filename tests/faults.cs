@@ -157,4 +157,40 @@ public class faults : play {
 		l.touch(l.buttons["home"], 2);
 		Assert.Equal(0, Application.levelAsked);
 	}
+
+	[Fact]
+	public void the_best_time_is_the_smallest () {
+		start();
+		PlayerPrefs.SetFloat("time1", 100);
+		l.frames(149);
+		l.gM.LevelComplted();
+		Assert.Equal("Best Time: 0 min 3 sec", l.timeTxt.text);
+
+		start();
+		PlayerPrefs.SetFloat("time1", 2);
+		l.frames(149);
+		l.gM.LevelComplted();
+		Assert.Equal(2, PlayerPrefs.GetFloat("time1"));
+	}
+
+	[Fact]
+	public void leaving_by_the_score_screen_keeps_the_music () {
+		start();
+		l.hold(1, KeyCode.P);
+		l.click(l.buttons["Restart"]);
+		Assert.True(l.music.activeSelf);
+		Assert.True(l.music.audio.isPlaying);
+		Assert.False(l.hero.activeSelf);
+	}
+
+	[Fact]
+	public void level_complete_on_an_iphone_reports_to_game_center () {
+		start(RuntimePlatform.IPhonePlayer);
+		l.charC.Score = 10;
+		l.frames(124);
+		l.gM.LevelComplted();
+		Assert.Contains("Game Center: score 2 on lvl0BT", log.ToString());
+		Assert.Contains("Reported Best time for 0", log.ToString());
+		Assert.Contains("all coins collected for lvl 0", log.ToString());
+	}
 }
