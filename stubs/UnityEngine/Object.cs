@@ -77,7 +77,7 @@ namespace UnityEngine {
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && inScene && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
-		public void SetActive (bool value) { change(() => active = value); }
+		public void SetActive (bool value) { if (value != active) change(() => active = value); }
 
 		// Runs a change and sends OnEnable or OnDisable to the behaviours whose object it switched.
 		internal void change (Action action) {
