@@ -17,7 +17,7 @@ public class faults : play {
 
 		start();
 		at(5);
-		l.hold(5, KeyCode.W);
+		l.hold(5, KeyCode.S);
 		l.hold(1, KeyCode.Space);
 		Assert.False(l.charC.inJumpingState);
 		Assert.Null(l.hero.GetComponents<AudioSource>()[1].lastPlayed);
