@@ -191,10 +191,9 @@ public class gameManager : MonoBehaviour {
 										myVillians [i].SetActive (false);//if distance is not okay and it is active then off it
 								}
 						}
-						// With no groups in thingsToActiveDeactive this returns early, so timing
-						// platforms are never culled and myTime is never reset, and the check then
-						// runs on every step.
-						if (thingsToActiveDeactive.Length == 0) {
+						// With no groups in thingsToActiveDeactive and no timing platforms this
+						// returns early, so myTime is not reset and the check then runs on every step.
+						if (thingsToActiveDeactive.Length == 0 && timingPlatforms == null) {
 								return;
 						} else {
 								for (int i1=0; i1<thingsToActiveDeactive.Length; i1++) {
@@ -393,7 +392,7 @@ public class gameManager : MonoBehaviour {
 			if(showButtons)
 			{
 				// Left and right add one step of speed per frame, limited to -10 and 10.
-				if(Input.GetKey(KeyCode.A)|| Input.GetKeyDown(KeyCode.A)|| Input.GetKey(KeyCode.LeftArrow)||Input.GetKeyUp(KeyCode.LeftArrow))
+				if(Input.GetKey(KeyCode.A)|| Input.GetKeyDown(KeyCode.A)|| Input.GetKey(KeyCode.LeftArrow)||Input.GetKeyDown(KeyCode.LeftArrow))
 				{
 					leftKeyPressed=true;
 					if(charC.speedInc>-10)
