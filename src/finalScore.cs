@@ -94,14 +94,15 @@ public class finalScore : MonoBehaviour {
 		
 		//This below calculates time in appropiate format	
 		float bestTimeInFloat = (float)System.Math.Round(PlayerPrefs.GetFloat("time" + Application.loadedLevel),2);
+		float bestTimeInSeconds = (float)System.Math.Round(bestTimeInFloat,0);
 		
-		float minuteShouldBe = Mathf.Floor((float)System.Math.Round(bestTimeInFloat,0) / 60.0f);
+		float minuteShouldBe = Mathf.Floor(bestTimeInSeconds / 60.0f);
 		
-		if (((float)System.Math.Round(bestTimeInFloat,0) / 60.0f) < 1){
+		if ((bestTimeInSeconds / 60.0f) < 1){
 			minuteShouldBe = 0;
 		}
 		
-		float secondsShouldBe = ((float)System.Math.Round(bestTimeInFloat,0) % 60.0f);
+		float secondsShouldBe = (bestTimeInSeconds % 60.0f);
 		
 		// A stored time of 1 second or less, including the 0 of a missing key, counts as no best
 		// time.
