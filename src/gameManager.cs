@@ -78,7 +78,7 @@ public class gameManager : MonoBehaviour {
 	
 	public GameObject finalScoareGO;
 	
-	private float YoYoTime;
+	private float playTime;
 	
 	bool exit=false;
 
@@ -286,7 +286,7 @@ public class gameManager : MonoBehaviour {
 			Time.timeScale=1;
 						myAllBtns.SetActive (true);
 				musicScript.showSoundBtn();
-						YoYoTime=YoYoTime+Time.deltaTime;
+						playTime=playTime+Time.deltaTime;
 				} else {
 						myAllBtns.SetActive (false);
 				}
@@ -769,10 +769,10 @@ public class gameManager : MonoBehaviour {
 		float localBestTime=PlayerPrefs.GetFloat("time"+Application.loadedLevel);
 		if(localBestTime<=1)
 		{
-			PlayerPrefs.SetFloat("time"+Application.loadedLevel,YoYoTime);
-		}else if(localBestTime>YoYoTime)
+			PlayerPrefs.SetFloat("time"+Application.loadedLevel,playTime);
+		}else if(localBestTime>playTime)
 		{
-			PlayerPrefs.SetFloat("time"+Application.loadedLevel,YoYoTime);
+			PlayerPrefs.SetFloat("time"+Application.loadedLevel,playTime);
 		}
 		finalScoareGO.GetComponent<finalScore>().doSetting();
 	}
@@ -791,7 +791,7 @@ public class gameManager : MonoBehaviour {
 							if(Social.localUser.authenticated)
 							{
 							// The time is cut to whole seconds for the leaderboard.
-							Social.ReportScore((long)YoYoTime,"lvl"+currentLvl+"BT",(bool scuess)=>{
+							Social.ReportScore((long)playTime,"lvl"+currentLvl+"BT",(bool scuess)=>{
 									if(scuess){
 											Debug.Log("Reported Best time for "+currentLvl);
 									}
@@ -801,7 +801,7 @@ public class gameManager : MonoBehaviour {
 							{
 						Social.localUser.Authenticate((bool sucess)=>{
 									if(sucess){
-							Social.ReportScore((long)YoYoTime,"lvl"+currentLvl+"BT",(bool scuess)=>{
+							Social.ReportScore((long)playTime,"lvl"+currentLvl+"BT",(bool scuess)=>{
 									if(scuess){
 											Debug.Log("Reported Best time for "+currentLvl);
 									}
