@@ -92,9 +92,8 @@ public class giftScript : MonoBehaviour {
 			{
 				for(int i=0;i<objectsToMakeOnOff.Length;i++)
 				{
-					Color newColor=objectsToMakeOnOff[i].GetComponent<SpriteRenderer>().color;
-					Color fooo=new Color(newColor.r,newColor.g,newColor.b,1f);
-					objectsToMakeOnOff[i].GetComponent<SpriteRenderer>().color=fooo;
+					Color currentColor=objectsToMakeOnOff[i].GetComponent<SpriteRenderer>().color;
+					objectsToMakeOnOff[i].GetComponent<SpriteRenderer>().color=new Color(currentColor.r,currentColor.g,currentColor.b,1f);
 				}
 				visible=true;
 				makeInvisible=false;
