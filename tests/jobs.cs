@@ -2,12 +2,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job in shared/JOBS.md, numbered as there.
+/// One test for each job the game offers, in the order of the jobs list.
 /// </summary>
 public class jobs : play {
 
 	[Fact]
-	public void j01_level_start () {
+	public void level_start () {
 		start();
 		Assert.Equal(5, l.gM.lives);
 		Assert.Equal(1, Time.timeScale);
@@ -28,7 +28,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j02_walk () {
+	public void walk () {
 		start();
 		Input.held.Add(KeyCode.D);
 		l.frames(15);
@@ -45,7 +45,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j03_jump () {
+	public void jump () {
 		start();
 		at(-8);
 		Input.held.Add(KeyCode.D);
@@ -64,7 +64,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j04_climb_a_ladder () {
+	public void climb_a_ladder () {
 		start();
 		at(5);
 		l.hold(20, KeyCode.W);
@@ -80,7 +80,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j05_throw_a_snowball () {
+	public void throw_a_snowball () {
 		start();
 		at(19);
 		l.click(new Vector2(640, 200));
@@ -98,7 +98,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j06_villians_throw_and_fall () {
+	public void villians_throw_and_fall () {
 		start();
 		at(15);
 		Assert.True(until(() => count<newTrishulScript>() == 1, 150));
@@ -110,7 +110,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j07_enemy_bullet () {
+	public void enemy_bullet () {
 		start();
 		at(50);
 		Assert.True(until(() => l.charC.HeroHealth == 4, 200));
@@ -126,7 +126,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j08_trishul () {
+	public void trishul () {
 		start();
 		at(15);
 		Assert.True(until(() => count<newTrishulScript>() == 1, 150));
@@ -142,7 +142,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j09_health_bar () {
+	public void health_bar () {
 		start();
 		l.charC.HeroHealth = 3;
 		l.frames(1);
@@ -150,7 +150,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j10_death_and_respawn () {
+	public void death_and_respawn () {
 		start();
 		l.gM.checkPointPoistion = new Vector3(10, 1, 0);
 		at(30);
@@ -170,7 +170,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j11_pit_fall () {
+	public void pit_fall () {
 		start();
 		at(-22);
 		Assert.True(until(() => l.charC.isDying, 30));
@@ -189,7 +189,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j12_destroyer_zone () {
+	public void destroyer_zone () {
 		start();
 		at(149);
 		l.frames(2);
@@ -198,7 +198,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j13_checkpoint () {
+	public void checkpoint () {
 		start();
 		at(8);
 		l.hold(10, KeyCode.D);
@@ -212,7 +212,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j14_camera_follow () {
+	public void camera_follow () {
 		start();
 		l.hold(20, KeyCode.D);
 		Assert.Equal(hero.x + 2, l.cam.transform.position.x, 3);
@@ -220,7 +220,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j15_game_over () {
+	public void game_over () {
 		start();
 		l.gM.lives = 1;
 		l.charC.HeroHealth = 0;
@@ -234,7 +234,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j16_pause () {
+	public void pause () {
 		start();
 		l.hold(1, KeyCode.P);
 		Assert.Equal(0, Time.timeScale);
@@ -245,7 +245,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j17_score_screen () {
+	public void score_screen () {
 		start();
 		PlayerPrefs.SetInt("level3", 1);
 		PlayerPrefs.SetFloat("time1", 125);
@@ -257,7 +257,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j18_score_screen_buttons () {
+	public void score_screen_buttons () {
 		start();
 		l.hold(1, KeyCode.P);
 		l.click(l.buttons["Resume"]);
@@ -281,7 +281,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j19_home_from_play () {
+	public void home_from_play () {
 		start();
 		Input.held.Add(KeyCode.Escape);
 		l.frames(1);
@@ -293,7 +293,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j20_level_complete () {
+	public void level_complete () {
 		start();
 		l.frames(49);
 		l.gM.LevelComplted();
@@ -305,7 +305,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j21_extra_life () {
+	public void extra_life () {
 		start();
 		l.charC.HeroHealth = 0;
 		l.frames(2);
@@ -317,7 +317,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j22_music_and_sound () {
+	public void music_and_sound () {
 		start();
 		l.hero.GetComponent<giftScript>().makeInvisible = true;
 		l.gM.BossMusic();
@@ -340,7 +340,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j23_gift () {
+	public void gift () {
 		start();
 		l.hero.GetComponent<giftScript>().giftTaken = true;
 		l.frames(60);
@@ -354,7 +354,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j24_culling () {
+	public void culling () {
 		start();
 		l.frames(30);
 		GameObject[] group = { child(l.gM.thingsToActiveDeactive[0].transform, 0), child(l.gM.thingsToActiveDeactive[0].transform, 1) };
@@ -371,7 +371,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j25_loading_screen () {
+	public void loading_screen () {
 		l = level.build(RuntimePlatform.WindowsEditor, 1);
 		Assert.True(l.loadingShows.activeSelf);
 		l.frames(1);
@@ -384,7 +384,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j26_ads () {
+	public void ads () {
 		start();
 		Assert.True(musicScript.recviedAd);
 		l.click(l.buttons["pause"]);
@@ -394,7 +394,7 @@ public class jobs : play {
 	}
 
 	[Fact]
-	public void j27_coins () {
+	public void coins () {
 		start();
 		l.charC.Score = 10;
 		l.gM.LevelComplted();
